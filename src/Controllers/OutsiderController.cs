@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using QuizTestingSystem.Models;
+
+namespace QuizTestingSystem.Controllers
+{
+    public class OutsiderController : Controller
+    {
+        // GET: Outsider
+        static string whatever;
+        QuizlyEntities1 q = new QuizlyEntities1();
+        static int courseId=0;
+        public ActionResult Login()
+        {
+            int userId = (int)Session["login"];
+            return RedirectToAction("Index", "Outsider");
+        }
+            
+        public ActionResult Index()
+        {
+           
+            if (Session["login"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
+            ViewBag.userCount = q.users.Count()-1;
+             ViewBag.queriesCount = q.feedbacks.Count();
+            ViewBag.courseCount = q.courses.Count();
+            int userId = (int)Session["login"];
+            user getName = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
+            ViewBag.name = getName != null ? getName.fullname : null;
+            return View();
+        }
+        public ActionResult changePassword()
+        {
+            TempData["changePass"] = "<script> $(window).on('load',function() { $('#changePassword').modal('show'); }); </script>";
+            return RedirectToAction("Index", "Outsider");
+        }
+        [HttpPost]
+        public ActionResult ChangePassword()
+        {
+            int id = (int)Session["login"];
+            string old = Request["oldPass"];
+            string news = Request["newPass"];
+            IQueryable<user> auth = q.users.Where(users => users.userId.Equals(id) & users.password.Equals(old));
+            user code = auth.FirstOrDefault();
+            if (code == null)
+            {
+                TempData["passAlert"] = "<script> $(window).on('load',function() { $('#passAlert').modal('show'); }); </script>";
+                return RedirectToAction("Index", "Outsider");
+            }
+            code.password = news;
+            q.Entry(code).State = System.Data.Entity.EntityState.Modified;
+            q.SaveChanges();
+            TempData["succAlert"] = "<script> $(window).on('load',function() { $('#succAlert').modal('show'); }); </script>";
+            return RedirectToAction("Index", "Outsider");
+        }
+        public ActionResult Courses()
+        {
+            
+            IQueryable<cours> course = q.courses.Where(users => users.type.Equals("Short"));
+            ViewData["Courses"] = course.ToList();
+            return View();
+        }
+        public ActionResult takeQuiz(int id)
+        {
+            Session["courseId"] = id;
+            Session.Remove("Rem_Time");
+
+            cours selectedCourse = q.courses.Where(course => course.courseId.Equals(id)).FirstOrDefault();
+            ViewData["Course"] = selectedCourse;
+            var quest = from course in q.courses
+                       join question in q.questions on course.courseId equals question.courseId
+                       select new { course, question };
+
+            var questions = quest.Where(h => h.course.courseId.Equals(id)).Select(h => h.question);
+            ViewData["ques"] = questions.ToList();
+            if (Session["Rem_Time"] == null)
+            {
+                Session["Rem_Time"] = DateTime.Now.AddMinutes(10).ToString("dd-MM-yyyy h:mm:ss tt");
+            }
+            ViewBag.Rem_Time = Session["Rem_Time"];
+            return View();
+        }
+        [HttpPost]
+        public ActionResult SampleQuizResult(FormCollection myform)
+        {
+            int score = 0;
+            int selectedCourseId = Session["courseId"] != null ? (int)Session["courseId"] : 0;
+
+            var quest = from course in q.courses
+                        join question in q.questions on course.courseId equals question.courseId
+                        select new { course, question };
+            
+            var questions = quest.Where(h => h.course.courseId.Equals(selectedCourseId)).Select(h => h.question).ToList();
+            foreach (var item in questions)
+            {
+                string selectedVal = myform[item.questionId.ToString()];
+                if (selectedVal == item.correctAnswer)
+                {
+                    score++;
+                }
+            }
+            ViewBag.score = score;
+            TempData["alert"] = "<script>$(document).ready(function(){ alert(" + score + ");  });</script>";
+            return RedirectToAction("Courses", "Outsider");
+        }
+        public ActionResult qresult()
+        {
+            return View();
+        }
+        public ActionResult logout()
+        {
+            Session["login"] = null;
+            return RedirectToAction("Index", "Home");
+        }
+    }
+}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using QuizTestingSystem.Models;
+
+namespace QuizTestingSystem.Controllers
+{
+    public class StudentsController : Controller
+    {
+        private static int solvilixCourseId;
+        private static string whatever;
+        QuizlyEntities1 q = new QuizlyEntities1();
+
+
+        public ActionResult Login()
+        {
+            if (Session == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
+            int userId = (int)Session["login"];
+            user user = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
+            whatever = user.username;
+            return RedirectToAction("Index", "Students");
+        }
+
+        // GET: Students
+        public ActionResult Index()
+        {
+            ViewBag.fullname = whatever;
+            return View();
+        }
+
+        public ActionResult changePassword()
+        {
+            TempData["changePass"] = "<script> $(window).on('load',function() { $('#changePassword').modal('show'); }); </script>";
+            return RedirectToAction("Index", "Students");
+        }
+
+        [HttpPost]
+        public ActionResult ChangePassword()
+        {
+            int id = (int)Session["login"];
+            string old = Request["oldPass"];
+            string change = Request["newPass"];
+            var user = q.users.Where(users => users.userId.Equals(id) && users.password.Equals(old));
+            var temp = user.FirstOrDefault();
+            if (temp == null)
+            {
+                TempData["passAlert"] = "<script> $(window).on('load',function() { $('#passAlert').modal('show'); }); </script>";
+                return RedirectToAction("Index", "Students");
+            }
+            else
+            {
+                temp.password = change;
+                q.Entry(temp).State = System.Data.Entity.EntityState.Modified;
+                q.SaveChanges();
+                TempData["succAlert"] = "<script> $(window).on('load',function() { $('#succAlert').modal('show'); }); </script>";
+                return RedirectToAction("Index", "Students");
+            }
+        }
+
+        public ActionResult Quizzes()
+        {
+            var courses = q.RegCourses.Join(q.users,
+                course => course.instructorId,
+                users => users.userId,
+                (course, users) => new course_quiz
+                {
+                    userId = users.userId,
+                    courseId = course.Id,
+                    courseName = course.name,
+                    instructorName = users.fullname,
+                    type = course.type
+                });
+            var quizzes = q.Quizs.Where(quiz => quiz.courseId == solvilixCourseId && quiz.done == 0);
+            ViewData["quiz345"] = quizzes.ToList();
+            ViewData["Courses2"] = courses.ToList();
+            return View();
+        }
+
+        public ActionResult ShowQuizzes(int id)
+        {
+            TempData["quizzes345"] = "<script> $(window).on('load',function() { $('#myModal6').modal('show'); }); </script>";
+            solvilixCourseId = id;
+            return RedirectToAction("Quizzes", "Students");
+        }
+
+        public ActionResult TakeQuiz(int id)
+        {
+            Session.Remove("Rem_Time");
+            var course2 = q.Quizs.Join(q.RegCourses,
+                quiz => quiz.courseId,
+                course => course.Id,
+                (quiz, course) => course).FirstOrDefault();
+            ViewBag.CourseName = course2;
+            var selectedQuiz = q.Quizs.Where(quiz => quiz.Id.Equals(id)).FirstOrDefault();
+            ViewBag.QuizTitle = selectedQuiz;
+           
+            var Quiz = new Quiz();
+            Quiz = selectedQuiz;
+            var mcqs = q.RegQuestions.Join(q.MCs,
+     quest => quest.Id,
+     mcq => mcq.questionId,
+     (quest, mcq) => new { quest, mcq }).Where(h => h.mcq.possibleAnswers == 1 && h.quest.quizId.Equals(id)).Select(h=> h.mcq);
+
+            ViewData["mcqs"] = mcqs.ToList();
+
+            var mcq1 = q.RegQuestions.Join(q.MCs,
+      quest => quest.Id,
+      mas => mas.questionId,
+      (quest2, mas) => new { quest2, mas })
+   .Where
+   (h => h.mas.possibleAnswers == 2
+   &&
+   h.quest2.quizId.Equals(id))
+   .
+   Select
+   (h => h.mas);
+            ViewData["mas"] = mcq1.ToList();
+
+            var mcq2 = q.RegQuestions.Join(q.OAs,
+      quest3 => quest3.Id,
+      oa => oa.questionId,
+      (quest3, oa) => new { quest3, oa })
+   .Where
+   (h => h.quest3.quizId.Equals(id)
+   )
+   .
+   Select
+   (h => h.oa);
+            ViewData["oa"] = mcq2.ToList();
+            var tfs = q.RegQuestions.Join(q.TrueFalses,
+                 quest4 => quest4.Id,
+                 tf => tf.questionId,
+                 (quest4, tf) => new { quest4, tf })
+                 .Where
+                 (h => h.quest4.quizId.Equals(id))
+                 .
+                 Select
+                 (h => h.tf);
+            ViewData["tf"] = tfs.ToList();
+
+            if (Session["Rem_Time"] == null)
+            {
+                Session["Rem_Time"] = DateTime.Now.AddMinutes((double)Quiz.time1).ToString("dd-MM-yyyy h:mm:ss tt");
+            }
+            ViewBag.Rem_Time = Session["Rem_Time"];
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult QuizSubmit()
+        {
+            int quizId = int.Parse(Request["quizId"]);
+            int userId = (int)Session["login"];
+            var questions = q.Quizs.Join(q.RegQuestions,
+     quiz => quiz.Id,
+     ques => ques.quizId,
+     (quiz, ques) => new { quiz, ques }).Where(h => h.quiz.Id.Equals(quizId)).Select(h => h.ques).ToList();
+            Result newResult = new Result();
+            newResult.quizId = quizId;
+            newResult.userId = userId;
+            q.Results.Add(newResult);
+            q.SaveChanges();
+            foreach (RegQuestion r in questions)
+            {
+                var resultId = q.Results.Where(result => result.quizId == quizId && result.userId == userId).FirstOrDefault();
+                
+                UserAnswer ua = new UserAnswer();
+                ua.questionId = r.Id;
+                ua.resultId = resultId.Id;
+                ua.answer = Request[r.Id.ToString()];
+                q.UserAnswers.Add(ua);
+                q.SaveChanges();
+            }
+            TempData["alert"] = "<script> $(window).on('load',function() { $('#myModal7').modal('show'); }); </script>";
+            return RedirectToAction("Quizzes", "Students");
+        }
+
+        public ActionResult logout()
+        {
+            Session["login"] = null;
+            return RedirectToAction("Index", "Home");
+        }
+    }
+}
