@@ -1,0 +1,39 @@
+using System.Linq;
+using System.Web.Mvc;
+using QuizTestingSystem.Models;
+
+namespace QuizTestingSystem.Controllers
+{
+    public class TeacherController : Controller
+    {
+        static string whatever;
+
+        QuizlyEntities1 q = new QuizlyEntities1();
+
+        public ActionResult Login()
+        {
+            int userId = (int)Session["login"];
+            user logged = (from users in q.users where users.userId.Equals(userId) select users).FirstOrDefault();
+            whatever = logged.fullname;
+            return RedirectToAction("Index", "Teacher");
+        }
+        public ActionResult Index()
+        {
+            if (Session["login"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
+            ViewBag.name = whatever;
+            return View();
+        }
+        public JsonResult checkCourseNameExists(string name)
+        {
+            return Json(!q.RegCourses.Any(course => course.name == name), JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult logout()
+        {
+            Session.Remove("login");
+            return RedirectToAction("Index", "Home");
+        }
+    }
+}
