@@ -33,6 +33,15 @@ http {
 }
 CONF
 trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
+if [ ! -f "$RUN/cert.pem" ]; then
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
+    -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
+  cert-sync --user "$RUN/cert.pem" > /dev/null
+fi
+[ "$1" = test ] && rm -rf mail
+mkdir -p mail/tmp mail/new mail/cur
+(cd stubs && OPENSSL_CONF=$PWD/openssl.cnf /usr/bin/python3 -m aiosmtpd -n -l localhost:587 \
+  --tlscert "$RUN/cert.pem" --tlskey "$RUN/key.pem" -c mailserver.Handler "$ROOT/mail") &
 fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 > "$RUN/mono.log" 2>&1 &
 nginx -c "$RUN/nginx.conf" &
 for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/ && break; sleep 2; done

@@ -247,10 +247,8 @@ namespace QuizTestingSystem.Controllers
                 mail.Body = message;
                 mail.IsBodyHtml = false;
                 SmtpClient smtp = new SmtpClient();
-                smtp.Host = "smtp.gmail.com";
                 smtp.EnableSsl = true;
                 System.Net.NetworkCredential NetoWorkCred = new System.Net.NetworkCredential("quiz.admin@mail.example", "<SMTP_PASSWORD>");
-                smtp.UseDefaultCredentials = true;
                 smtp.Credentials = NetoWorkCred;
                 smtp.Port = 587;
                 smtp.Send(mail);

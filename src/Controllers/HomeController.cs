@@ -51,10 +51,8 @@ namespace QuizTestingSystem.Controllers
                     message.Body = body;
                     message.IsBodyHtml = false;
                     SmtpClient smtp = new SmtpClient();
-                    smtp.Host = "smtp.gmail.com";
                     smtp.EnableSsl = true;
                     NetworkCredential networkcredentials = new NetworkCredential("noreply@quiz.example", "SMTP_PASSWORD");
-                    smtp.UseDefaultCredentials = true;
                     smtp.Credentials = networkcredentials;
                     smtp.Port = 587;
                     smtp.Send(message);
@@ -90,7 +88,7 @@ namespace QuizTestingSystem.Controllers
             var course = q.courses.Where(c => c.courseId.Equals(id)).FirstOrDefault();
             ViewData["Course"] = course;
 
-            var innerjoin = q.questions.Where(question => question.courseId.Equals(id)).ToList();
+            var innerjoin = q.questions.Where(question => question.courseId == id).ToList();
             ques = innerjoin;
 
             return View(innerjoin);
@@ -175,10 +173,8 @@ namespace QuizTestingSystem.Controllers
                 message.Body = body;
                 message.IsBodyHtml = false;
                 SmtpClient smtp = new SmtpClient();
-                smtp.Host = "smtp.gmail.com";
                 smtp.EnableSsl = true;
                 NetworkCredential networkcredentials = new NetworkCredential("noreply@quiz.example", "SMTP_PASSWORD");
-                smtp.UseDefaultCredentials = true;
                 smtp.Credentials = networkcredentials;
                 smtp.Port = 587;
                 smtp.Send(message);

@@ -91,7 +91,7 @@ namespace QuizTestingSystem.Controllers
         public ActionResult TakeQuiz(int id)
         {
             Session.Remove("Rem_Time");
-            var course2 = q.Quizs.Join(q.RegCourses,
+            var course2 = q.Quizs.Where(quiz => quiz.Id == id).Join(q.RegCourses,
                 quiz => quiz.courseId,
                 course => course.Id,
                 (quiz, course) => course).FirstOrDefault();

@@ -6,8 +6,7 @@ namespace QuizTestingSystem.Models
 
     /// <summary>
     /// One student's attempt at a quiz. Its UserAnswers hang off it through resultId. The pattern
-    /// on total and obtained matches only whole numbers from 1 up, so a value of 0, such as a zero
-    /// score, fails validation when the model is checked.
+    /// on total matches only whole numbers from 1 up; obtained also takes 0, a zero score.
     /// </summary>
     public class Result
     {
@@ -36,7 +35,7 @@ namespace QuizTestingSystem.Models
         /// <summary>
         /// Gets or sets a obtained.
         /// </summary>
-        [RegularExpression("([1-9][0-9]*)", ErrorMessage = "Invalid")]
+        [RegularExpression("(0|[1-9][0-9]*)", ErrorMessage = "Invalid")]
         public int obtained { get; set; }
 
         /// <summary>
