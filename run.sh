@@ -46,7 +46,7 @@ fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 > "$
 nginx -c "$RUN/nginx.conf" &
 for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/ && break; sleep 2; done
 if [ "$1" = test ]; then
-  dotnet test tests/QuizTestingSystem.Tests.csproj
+  QUIZ_ROOT=$ROOT dotnet test tests/QuizTestingSystem.Tests.csproj
 else
   echo "Serving http://127.0.0.1:8080/ (Ctrl+C stops)"
   wait

@@ -22,7 +22,7 @@ namespace QuizTestingSystem.Controllers
             }
             int userId = (int)Session["login"];
             user user = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
-            whatever = user.username;
+            whatever = user.fullname;
             return RedirectToAction("Index", "Students");
         }
 
