@@ -33,11 +33,11 @@ http {
 }
 CONF
 trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
-if [ ! -f "$RUN/cert.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
-    -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
-  cert-sync --user "$RUN/cert.pem" > /dev/null
-fi
+[ -f "$RUN/cert.pem" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
+  -addext subjectAltName=DNS:localhost -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
+# Mono's trust store keeps one file per subject: the first sync drops an older localhost certificate
+# (and with it the file), the second one stores this one.
+cert-sync --user "$RUN/cert.pem" > /dev/null; cert-sync --user "$RUN/cert.pem" > /dev/null
 [ "$1" = test ] && rm -rf mail
 mkdir -p mail/tmp mail/new mail/cur
 (cd stubs && OPENSSL_CONF=$PWD/openssl.cnf /usr/bin/python3 -m aiosmtpd -n -l localhost:587 \
