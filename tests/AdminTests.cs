@@ -52,6 +52,21 @@ namespace QuizTestingSystem.Tests
         }
 
         [Fact]
+        public void AdminActionsNeedAnAdmin()
+        {
+            var visitor = new Site();
+            visitor.Get("Admin/Login");
+            Assert.Equal("/", visitor.Path);
+            visitor.Get("Admin/Users");
+            Assert.Equal("/", visitor.Path);
+            var student = new Site();
+            student.SignIn("student", "student123");
+            student.Get("Admin/Index");
+            Assert.Equal("/", student.Path);
+            Assert.DoesNotContain("admin123", student.Get("Admin/SearchUsers?name=admin"));
+        }
+
+        [Fact]
         public void UsersAreCreatedSearchedEditedAndDeleted()
         {
             var name = Site.CreateUser("Teacher", "pw");

@@ -28,6 +28,18 @@ namespace QuizTestingSystem.Tests
             Assert.Equal("/", site.Path);
         }
 
+        [Theory]
+        [InlineData("Admin", "Admin", "admin", "admin123", "Site Admin")]
+        [InlineData("Student", "Students", "student", "student123", "Sam Student")]
+        [InlineData("Teacher", "Teacher", "teacher", "teacher123", "Tina Teacher")]
+        public void DashboardKeepsItsOwnNameWhenAnotherSignsIn(string usertype, string controller, string username, string password, string fullname)
+        {
+            var site = new Site();
+            site.SignIn(username, password);
+            new Site().SignIn(Site.CreateUser(usertype, "pw"), "pw");
+            Assert.Contains("Welcome, " + fullname, site.Get(controller + "/Index"));
+        }
+
         [Fact]
         public void WrongPasswordReturnsHomeWithTheModal()
         {
@@ -56,6 +68,10 @@ namespace QuizTestingSystem.Tests
             var wrong = Regex.Match(site.Page, "<ul id=\"wrong\">(.*?)</ul>", RegexOptions.Singleline).Value;
             Assert.DoesNotContain("First question", wrong);
             Assert.Contains("Second question", wrong);
+            new Site().Get("Home/Quiz/" + AdminTests.CreateCourseWithQuestions());
+            site.Post("Home/SampleQuizResult", ids[0].Groups[1].Value, "Beta", ids[1].Groups[1].Value, "Delta");
+            Assert.Contains("<span id=\"score\">2</span>", site.Page);
+            Assert.Matches("<ul id=\"wrong\">\\s*</ul>", site.Page);
         }
     }
 }

@@ -25,6 +25,22 @@ namespace QuizTestingSystem.Tests
         }
 
         [Fact]
+        public void FailedReplyLeavesTheQueryOpen()
+        {
+            var email = Site.Unique("no-address-");
+            var visitor = new Site();
+            visitor.Get("");
+            visitor.Post("Home/Feedback", "email", email, "query", "Query from " + email);
+            var admin = new Site();
+            admin.SignIn("admin", "admin123");
+            var id = Regex.Match(admin.Get("Admin/HandleQueries"), "Query from " + email + "</td><td><a href=\"/Admin/Reply/(\\d+)\"").Groups[1].Value;
+            Assert.ThrowsAny<System.Exception>(() => admin.Post("Admin/SendMail", "cafeId", id, "Subject", "About your query", "Message", "Here is the answer"));
+            Assert.Contains("Query from " + email, admin.Get("Admin/HandleQueries"));
+            Assert.ThrowsAny<System.Exception>(() => admin.Post("Admin/SendMail", "cafeId", "999999", "Subject", "About your query", "Message", "Here is the answer"));
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Status);
+        }
+
+        [Fact]
         public void ForgottenPasswordIsReplacedAndMailed()
         {
             var email = Site.Unique("f") + "@quiz.example";
@@ -57,6 +73,11 @@ namespace QuizTestingSystem.Tests
         {
             var name = Site.Unique("s");
             var site = new Site();
+            site.Get("");
+            site.Post("Home/OutsiderSubs", "username", "", "email", name + "@quiz.example");
+            Assert.Contains("Property: username", site.Page);
+            Assert.DoesNotContain("$('#myModal11').modal('show')", site.Page);
+            Assert.Empty(Site.Mail(name + "@quiz.example"));
             site.Get("");
             site.Post("Home/OutsiderSubs", "username", name, "email", name + "@quiz.example");
             var password = Regex.Match(Assert.Single(Site.Mail(name + "@quiz.example")), "Your Password: (\\d+)").Groups[1].Value;

@@ -22,6 +22,8 @@ namespace QuizTestingSystem.Tests
 
         public string Path { get; private set; }
 
+        public HttpStatusCode Status { get; private set; }
+
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         public string Get(string path) => Read(http.GetAsync(path).Result);
@@ -67,6 +69,7 @@ namespace QuizTestingSystem.Tests
         {
             Page = response.Content.ReadAsStringAsync().Result;
             Path = response.RequestMessage.RequestUri.AbsolutePath;
+            Status = response.StatusCode;
             Assert.True(response.IsSuccessStatusCode, Path + ": " + Page);
             return Page;
         }

@@ -27,6 +27,11 @@ namespace QuizTestingSystem.Tests
             Assert.Contains("$('#myModal6').modal('show')", site.Page);
             Assert.Contains("<a href=\"/Students/TakeQuiz/2\">History Quiz 1</a>", site.Page);
             Assert.DoesNotContain("Algebra Quiz 1", site.Page);
+            var other = new Site();
+            other.SignIn(Site.CreateUser("Student", "pw"), "pw");
+            other.Get("Students/ShowQuizzes/1");
+            Assert.Contains("History Quiz 1", site.Get("Students/Quizzes"));
+            Assert.DoesNotContain("Algebra Quiz 1", site.Page);
         }
 
         [Fact]
@@ -51,6 +56,8 @@ namespace QuizTestingSystem.Tests
             Assert.Contains("$('#myModal7').modal('show')", site.Page);
             Assert.Equal("1|3|0", Site.Sql("select quizId || '|' || userId || '|' || obtained from Results"));
             Assert.Equal("5|2,4|A name for a value|True", Site.Sql("select group_concat(answer, '|') from (select answer from UserAnswers order by questionId)"));
+            site.Post("Students/QuizSubmit", "quizId", "1", "1", "6", "2", "2", "3", "Again", "4", "False");
+            Assert.Equal("6|2|Again|False", Site.Sql("select group_concat(answer, '|') from (select answer from UserAnswers where resultId = (select max(Id) from Results) order by questionId)"));
         }
 
         [Fact]

@@ -10,9 +10,18 @@ namespace QuizTestingSystem.Controllers
 {
     public class AdminController : Controller
     {
-        static string whatever;
+        string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
 
         QuizlyEntities1 q = new QuizlyEntities1();
+
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            int? userId = Session["login"] as int?;
+            if (!q.users.Any(users => users.userId == userId && users.usertype == "Admin"))
+            {
+                filterContext.Result = RedirectToAction("Index", "Home");
+            }
+        }
 
         public ActionResult Login()
         {
@@ -35,7 +44,7 @@ namespace QuizTestingSystem.Controllers
         }
         public ActionResult Users()
         {
-            var user = from users in q.users where !users.username.Equals(whatever) select users;
+            var user = from users in q.users where !users.fullname.Equals(whatever) select users;
             return View(user.ToList());
         }
         public ActionResult changePassword()
@@ -232,9 +241,10 @@ namespace QuizTestingSystem.Controllers
             int feednackId = int.Parse(Request["cafeId"]);
             var cafe = from feed in q.feedbacks where feed.Id.Equals(feednackId) select feed;
             feedback query = cafe.FirstOrDefault();
-            query.isEntertained = 1;
-            q.Entry(query).State = System.Data.Entity.EntityState.Modified;
-            q.SaveChanges();
+            if (query == null)
+            {
+                return HttpNotFound();
+            }
             string to = query.email;
             string email = "quiz.admin@mail.example";
             string sub = Request["Subject"];
@@ -252,6 +262,9 @@ namespace QuizTestingSystem.Controllers
                 smtp.Credentials = NetoWorkCred;
                 smtp.Port = 587;
                 smtp.Send(mail);
+                query.isEntertained = 1;
+                q.Entry(query).State = System.Data.Entity.EntityState.Modified;
+                q.SaveChanges();
                 ViewBag.Message = "Email Sent";
             }
             finally

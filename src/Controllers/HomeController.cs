@@ -16,7 +16,7 @@ namespace QuizTestingSystem.Controllers
         // GET: Home
 
         private QuizlyEntities1 q = new QuizlyEntities1();
-        private static List<question> ques = new List<question>();
+        private List<question> ques { get { return Session["ques"] as List<question> ?? new List<question>(); } set { Session["ques"] = value; } }
         public ActionResult Index()
         {
             ViewData["Courses"] = q.courses.ToList();
@@ -104,6 +104,9 @@ namespace QuizTestingSystem.Controllers
                 if (id != question.correctAnswer)
                 {
                     wrongAnswers.Add(question);
+                }
+                else
+                {
                     score += 1;
                 }
             }
@@ -177,10 +180,8 @@ namespace QuizTestingSystem.Controllers
                 NetworkCredential networkcredentials = new NetworkCredential("noreply@quiz.example", "SMTP_PASSWORD");
                 smtp.Credentials = networkcredentials;
                 smtp.Port = 587;
-                smtp.Send(message);
                 user.password = random_number.ToString();
                 user.fullname = "nill";
-                user.usertype = "nill";
                 user.contactno = "nill";
                 user.address = "nill";
                 q.users.Add(user);
@@ -188,6 +189,7 @@ namespace QuizTestingSystem.Controllers
                 try
                 {
                     q.SaveChanges();
+                    smtp.Send(message);
                 }
                 catch (System.Data.Entity.Validation.DbEntityValidationException dbEx)
                 {
@@ -198,6 +200,7 @@ namespace QuizTestingSystem.Controllers
                             Response.Write("Property: " + validationError.PropertyName + " Error: " + validationError.ErrorMessage);
                         }
                     }
+                    return new EmptyResult();
                 }
             }
             finally { if (message != null) ((IDisposable)message).Dispose(); }

@@ -15,6 +15,10 @@ namespace QuizTestingSystem.Controllers
         static int courseId=0;
         public ActionResult Login()
         {
+            if (Session["login"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             int userId = (int)Session["login"];
             return RedirectToAction("Index", "Outsider");
         }

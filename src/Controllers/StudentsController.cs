@@ -9,14 +9,14 @@ namespace QuizTestingSystem.Controllers
 {
     public class StudentsController : Controller
     {
-        private static int solvilixCourseId;
-        private static string whatever;
+        private int solvilixCourseId { get { return Session["solvilixCourseId"] as int? ?? 0; } set { Session["solvilixCourseId"] = value; } }
+        private string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
         QuizlyEntities1 q = new QuizlyEntities1();
 
 
         public ActionResult Login()
         {
-            if (Session == null)
+            if (Session["login"] == null)
             {
                 return RedirectToAction("Index", "Home");
             }
@@ -167,11 +167,9 @@ namespace QuizTestingSystem.Controllers
             q.SaveChanges();
             foreach (RegQuestion r in questions)
             {
-                var resultId = q.Results.Where(result => result.quizId == quizId && result.userId == userId).FirstOrDefault();
-                
                 UserAnswer ua = new UserAnswer();
                 ua.questionId = r.Id;
-                ua.resultId = resultId.Id;
+                ua.resultId = newResult.Id;
                 ua.answer = Request[r.Id.ToString()];
                 q.UserAnswers.Add(ua);
                 q.SaveChanges();

@@ -6,12 +6,16 @@ namespace QuizTestingSystem.Controllers
 {
     public class TeacherController : Controller
     {
-        static string whatever;
+        string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
 
         QuizlyEntities1 q = new QuizlyEntities1();
 
         public ActionResult Login()
         {
+            if (Session["login"] == null)
+            {
+                return RedirectToAction("Index", "Home");
+            }
             int userId = (int)Session["login"];
             user logged = (from users in q.users where users.userId.Equals(userId) select users).FirstOrDefault();
             whatever = logged.fullname;
