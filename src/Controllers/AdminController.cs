@@ -10,7 +10,7 @@ namespace QuizTestingSystem.Controllers
 {
     public class AdminController : Controller
     {
-        string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
+        string fullname { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
 
         QuizlyEntities1 q = new QuizlyEntities1();
 
@@ -27,7 +27,7 @@ namespace QuizTestingSystem.Controllers
         {
             int userId = (int)Session["login"];
             user logged = (from users in q.users where users.userId.Equals(userId) select users).FirstOrDefault();
-            whatever = logged.fullname;
+            fullname = logged.fullname;
             return RedirectToAction("Index", "Admin");
         }
         public ActionResult Index()
@@ -39,12 +39,12 @@ namespace QuizTestingSystem.Controllers
             ViewBag.userCount = q.users.Count() - 1;
             ViewBag.queriesCount = q.feedbacks.Count();
             ViewBag.courseCount = q.courses.Count();
-            ViewBag.name = whatever;
+            ViewBag.name = fullname;
             return View();
         }
         public ActionResult Users()
         {
-            var user = from users in q.users where !users.fullname.Equals(whatever) select users;
+            var user = from users in q.users where !users.fullname.Equals(fullname) select users;
             return View(user.ToList());
         }
         public ActionResult changePassword()

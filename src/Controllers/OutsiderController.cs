@@ -10,7 +10,7 @@ namespace QuizTestingSystem.Controllers
     public class OutsiderController : Controller
     {
         // GET: Outsider
-        static string whatever;
+        static string fullname;
         QuizlyEntities1 q = new QuizlyEntities1();
         static int courseId=0;
         public ActionResult Login()

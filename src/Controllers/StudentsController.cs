@@ -10,7 +10,7 @@ namespace QuizTestingSystem.Controllers
     public class StudentsController : Controller
     {
         private int solvilixCourseId { get { return Session["solvilixCourseId"] as int? ?? 0; } set { Session["solvilixCourseId"] = value; } }
-        private string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
+        private string fullname { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
         QuizlyEntities1 q = new QuizlyEntities1();
 
 
@@ -22,14 +22,14 @@ namespace QuizTestingSystem.Controllers
             }
             int userId = (int)Session["login"];
             user user = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
-            whatever = user.fullname;
+            fullname = user.fullname;
             return RedirectToAction("Index", "Students");
         }
 
         // GET: Students
         public ActionResult Index()
         {
-            ViewBag.fullname = whatever;
+            ViewBag.fullname = fullname;
             return View();
         }
 

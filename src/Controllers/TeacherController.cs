@@ -6,7 +6,7 @@ namespace QuizTestingSystem.Controllers
 {
     public class TeacherController : Controller
     {
-        string whatever { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
+        string fullname { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
 
         QuizlyEntities1 q = new QuizlyEntities1();
 
@@ -18,7 +18,7 @@ namespace QuizTestingSystem.Controllers
             }
             int userId = (int)Session["login"];
             user logged = (from users in q.users where users.userId.Equals(userId) select users).FirstOrDefault();
-            whatever = logged.fullname;
+            fullname = logged.fullname;
             return RedirectToAction("Index", "Teacher");
         }
         public ActionResult Index()
@@ -27,7 +27,7 @@ namespace QuizTestingSystem.Controllers
             {
                 return RedirectToAction("Index", "Home");
             }
-            ViewBag.name = whatever;
+            ViewBag.name = fullname;
             return View();
         }
         public JsonResult checkCourseNameExists(string name)
