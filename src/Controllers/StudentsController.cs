@@ -9,7 +9,7 @@ namespace QuizTestingSystem.Controllers
 {
     public class StudentsController : Controller
     {
-        private int solvilixCourseId { get { return Session["solvilixCourseId"] as int? ?? 0; } set { Session["solvilixCourseId"] = value; } }
+        private int selectedCourseId { get { return Session["selectedCourseId"] as int? ?? 0; } set { Session["selectedCourseId"] = value; } }
         private string fullname { get { return (string)Session["fullname"]; } set { Session["fullname"] = value; } }
         QuizlyEntities1 q = new QuizlyEntities1();
 
@@ -75,7 +75,7 @@ namespace QuizTestingSystem.Controllers
                     instructorName = users.fullname,
                     type = course.type
                 });
-            var quizzes = q.Quizs.Where(quiz => quiz.courseId == solvilixCourseId && quiz.done == 0);
+            var quizzes = q.Quizs.Where(quiz => quiz.courseId == selectedCourseId && quiz.done == 0);
             ViewData["quiz345"] = quizzes.ToList();
             ViewData["Courses2"] = courses.ToList();
             return View();
@@ -84,7 +84,7 @@ namespace QuizTestingSystem.Controllers
         public ActionResult ShowQuizzes(int id)
         {
             TempData["quizzes345"] = "<script> $(window).on('load',function() { $('#myModal6').modal('show'); }); </script>";
-            solvilixCourseId = id;
+            selectedCourseId = id;
             return RedirectToAction("Quizzes", "Students");
         }
 
