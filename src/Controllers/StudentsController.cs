@@ -76,14 +76,14 @@ namespace QuizTestingSystem.Controllers
                     type = course.type
                 });
             var quizzes = q.Quizs.Where(quiz => quiz.courseId == selectedCourseId && quiz.done == 0);
-            ViewData["quiz345"] = quizzes.ToList();
-            ViewData["Courses2"] = courses.ToList();
+            ViewData["Quizzes"] = quizzes.ToList();
+            ViewData["Courses"] = courses.ToList();
             return View();
         }
 
         public ActionResult ShowQuizzes(int id)
         {
-            TempData["quizzes345"] = "<script> $(window).on('load',function() { $('#myModal6').modal('show'); }); </script>";
+            TempData["showQuizzes"] = "<script> $(window).on('load',function() { $('#myModal6').modal('show'); }); </script>";
             selectedCourseId = id;
             return RedirectToAction("Quizzes", "Students");
         }
