@@ -60,14 +60,14 @@ namespace QuizTestingSystem.Controllers
             string old = Request["oldPass"];
             string newPass = Request["newPass"];
             var user = from users in q.users where users.userId.Equals(id) & users.password.Equals(old) select users;
-            user cm = user.FirstOrDefault();
-            if (cm == null)
+            user account = user.FirstOrDefault();
+            if (account == null)
             {
                 TempData["passAlert"] = "<script> $(window).on('load',function() { $('#passAlert').modal('show'); }); </script>";
                 return RedirectToAction("Index", "Admin");
             }
-            cm.password = newPass;
-            q.Entry(cm).State = System.Data.Entity.EntityState.Modified;
+            account.password = newPass;
+            q.Entry(account).State = System.Data.Entity.EntityState.Modified;
             q.SaveChanges();
             TempData["succAlert"] = "<script> $(window).on('load',function() { $('#succAlert').modal('show'); }); </script>";
             return RedirectToAction("Index", "Admin");
@@ -142,7 +142,7 @@ namespace QuizTestingSystem.Controllers
         }
         public ActionResult Courses()
         {
-            var courses = from users in q.courses where users.type.Equals("Short") select users;
+            var courses = from course in q.courses where course.type.Equals("Short") select course;
             ViewData["Courses"] = courses.ToList();
             return View();
         }
@@ -238,9 +238,9 @@ namespace QuizTestingSystem.Controllers
         [HttpPost]
         public ActionResult SendMail()
         {
-            int feednackId = int.Parse(Request["cafeId"]);
-            var cafe = from feed in q.feedbacks where feed.Id.Equals(feednackId) select feed;
-            feedback query = cafe.FirstOrDefault();
+            int feedbackId = int.Parse(Request["cafeId"]);
+            var queries = from feed in q.feedbacks where feed.Id.Equals(feedbackId) select feed;
+            feedback query = queries.FirstOrDefault();
             if (query == null)
             {
                 return HttpNotFound();
@@ -258,8 +258,8 @@ namespace QuizTestingSystem.Controllers
                 mail.IsBodyHtml = false;
                 SmtpClient smtp = new SmtpClient();
                 smtp.EnableSsl = true;
-                System.Net.NetworkCredential NetoWorkCred = new System.Net.NetworkCredential("quiz.admin@mail.example", "<SMTP_PASSWORD>");
-                smtp.Credentials = NetoWorkCred;
+                System.Net.NetworkCredential networkCredential = new System.Net.NetworkCredential("quiz.admin@mail.example", "<SMTP_PASSWORD>");
+                smtp.Credentials = networkCredential;
                 smtp.Port = 587;
                 smtp.Send(mail);
                 query.isEntertained = 1;

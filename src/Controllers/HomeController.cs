@@ -32,22 +32,22 @@ namespace QuizTestingSystem.Controllers
         public ActionResult ForgetPass()
         {
             var username = Request["uname"];
-            var user = q.users.Where(u => u.username.Equals(username));
-            var users = user.FirstOrDefault();
-            if (users != null)
+            var matches = q.users.Where(u => u.username.Equals(username));
+            var user = matches.FirstOrDefault();
+            if (user != null)
             {
                 int password = NextSecureNumber();
-                string recipient = users.email;
+                string recipient = user.email;
 
-                string from, to, @object, body;
+                string from, to, subject, body;
                 from = "noreply@quiz.example";
                 to = recipient;
-                @object = Request["Recover Account"];
+                subject = Request["Recover Account"];
                 body = "Your new password: " + password;
                 MailMessage message = new MailMessage(from, to);
                 try
                 {
-                    message.Subject = @object;
+                    message.Subject = subject;
                     message.Body = body;
                     message.IsBodyHtml = false;
                     SmtpClient smtp = new SmtpClient();
@@ -56,8 +56,8 @@ namespace QuizTestingSystem.Controllers
                     smtp.Credentials = networkcredentials;
                     smtp.Port = 587;
                     smtp.Send(message);
-                    users.password = password.ToString();
-                    q.Entry(users).State = System.Data.Entity.EntityState.Modified;
+                    user.password = password.ToString();
+                    q.Entry(user).State = System.Data.Entity.EntityState.Modified;
                     q.SaveChanges();
                 }
                 finally { if (message != null) ((IDisposable)message).Dispose(); }
@@ -88,10 +88,10 @@ namespace QuizTestingSystem.Controllers
             var course = q.courses.Where(c => c.courseId.Equals(id)).FirstOrDefault();
             ViewData["Course"] = course;
 
-            var innerjoin = q.questions.Where(question => question.courseId == id).ToList();
-            ques = innerjoin;
+            var questions = q.questions.Where(question => question.courseId == id).ToList();
+            ques = questions;
 
-            return View(innerjoin);
+            return View(questions);
         }
 
         public ActionResult SampleQuizResult(FormCollection myform)
@@ -100,8 +100,8 @@ namespace QuizTestingSystem.Controllers
             List<question> wrongAnswers = new List<question>();
             foreach (var question in ques)
             {
-                var id = myform[question.questionId.ToString()];
-                if (id != question.correctAnswer)
+                var answer = myform[question.questionId.ToString()];
+                if (answer != question.correctAnswer)
                 {
                     wrongAnswers.Add(question);
                 }
@@ -125,8 +125,8 @@ namespace QuizTestingSystem.Controllers
 
             var username = Request["uname"];
             var password = Request["psw"];
-            var query = q.users.Where(users => (users.username.Equals(username)) & (users.password.Equals(password))).FirstOrDefault();
-            if (query == null)
+            var user = q.users.Where(users => (users.username.Equals(username)) & (users.password.Equals(password))).FirstOrDefault();
+            if (user == null)
             {
                 TempData["invalid"] = "<script> $(window).on('load',function() { $('#myModal7').modal('show'); }); </script>";
                 return RedirectToAction("Index", "Home");
@@ -135,16 +135,16 @@ namespace QuizTestingSystem.Controllers
             {
                 return RedirectToAction("Index", "Home");
             }
-            Session["login"] = query.userId;
-            if (query.usertype.Equals("Student"))
+            Session["login"] = user.userId;
+            if (user.usertype.Equals("Student"))
             {
                 return RedirectToAction("Login", "Students");
             }
-            else if (query.usertype.Equals("Admin"))
+            else if (user.usertype.Equals("Admin"))
             {
                 return RedirectToAction("Login", "Admin");
             }
-            else if (query.usertype.Equals("Teacher"))
+            else if (user.usertype.Equals("Teacher"))
             {
                 return RedirectToAction("Login", "Teacher");
             }
@@ -160,14 +160,14 @@ namespace QuizTestingSystem.Controllers
         {
 
             user.usertype = "Outsider";
-            int random_number = NextSecureNumber();
+            int password = NextSecureNumber();
 
             string recipient = user.email;
             string from, to, sub, body;
             from = "noreply@quiz.example";
             to = recipient;
             sub = "Free Subscription!";
-            body = "Your Password: " + random_number;
+            body = "Your Password: " + password;
             MailMessage message = new MailMessage(from, to);
             try
             {
@@ -180,7 +180,7 @@ namespace QuizTestingSystem.Controllers
                 NetworkCredential networkcredentials = new NetworkCredential("noreply@quiz.example", "SMTP_PASSWORD");
                 smtp.Credentials = networkcredentials;
                 smtp.Port = 587;
-                user.password = random_number.ToString();
+                user.password = password.ToString();
                 user.fullname = "nill";
                 user.contactno = "nill";
                 user.address = "nill";

@@ -34,8 +34,8 @@ namespace QuizTestingSystem.Controllers
              ViewBag.queriesCount = q.feedbacks.Count();
             ViewBag.courseCount = q.courses.Count();
             int userId = (int)Session["login"];
-            user getName = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
-            ViewBag.name = getName != null ? getName.fullname : null;
+            user logged = q.users.Where(users => users.userId.Equals(userId)).FirstOrDefault();
+            ViewBag.name = logged != null ? logged.fullname : null;
             return View();
         }
         public ActionResult changePassword()
@@ -48,16 +48,16 @@ namespace QuizTestingSystem.Controllers
         {
             int id = (int)Session["login"];
             string old = Request["oldPass"];
-            string news = Request["newPass"];
+            string newPass = Request["newPass"];
             IQueryable<user> auth = q.users.Where(users => users.userId.Equals(id) & users.password.Equals(old));
-            user code = auth.FirstOrDefault();
-            if (code == null)
+            user account = auth.FirstOrDefault();
+            if (account == null)
             {
                 TempData["passAlert"] = "<script> $(window).on('load',function() { $('#passAlert').modal('show'); }); </script>";
                 return RedirectToAction("Index", "Outsider");
             }
-            code.password = news;
-            q.Entry(code).State = System.Data.Entity.EntityState.Modified;
+            account.password = newPass;
+            q.Entry(account).State = System.Data.Entity.EntityState.Modified;
             q.SaveChanges();
             TempData["succAlert"] = "<script> $(window).on('load',function() { $('#succAlert').modal('show'); }); </script>";
             return RedirectToAction("Index", "Outsider");
@@ -65,8 +65,8 @@ namespace QuizTestingSystem.Controllers
         public ActionResult Courses()
         {
             
-            IQueryable<cours> course = q.courses.Where(users => users.type.Equals("Short"));
-            ViewData["Courses"] = course.ToList();
+            IQueryable<cours> courses = q.courses.Where(course => course.type.Equals("Short"));
+            ViewData["Courses"] = courses.ToList();
             return View();
         }
         public ActionResult takeQuiz(int id)

@@ -44,18 +44,18 @@ namespace QuizTestingSystem.Controllers
         {
             int id = (int)Session["login"];
             string old = Request["oldPass"];
-            string change = Request["newPass"];
+            string newPass = Request["newPass"];
             var user = q.users.Where(users => users.userId.Equals(id) && users.password.Equals(old));
-            var temp = user.FirstOrDefault();
-            if (temp == null)
+            var account = user.FirstOrDefault();
+            if (account == null)
             {
                 TempData["passAlert"] = "<script> $(window).on('load',function() { $('#passAlert').modal('show'); }); </script>";
                 return RedirectToAction("Index", "Students");
             }
             else
             {
-                temp.password = change;
-                q.Entry(temp).State = System.Data.Entity.EntityState.Modified;
+                account.password = newPass;
+                q.Entry(account).State = System.Data.Entity.EntityState.Modified;
                 q.SaveChanges();
                 TempData["succAlert"] = "<script> $(window).on('load',function() { $('#succAlert').modal('show'); }); </script>";
                 return RedirectToAction("Index", "Students");
@@ -91,11 +91,11 @@ namespace QuizTestingSystem.Controllers
         public ActionResult TakeQuiz(int id)
         {
             Session.Remove("Rem_Time");
-            var course2 = q.Quizs.Where(quiz => quiz.Id == id).Join(q.RegCourses,
+            var selectedCourse = q.Quizs.Where(quiz => quiz.Id == id).Join(q.RegCourses,
                 quiz => quiz.courseId,
                 course => course.Id,
                 (quiz, course) => course).FirstOrDefault();
-            ViewBag.CourseName = course2;
+            ViewBag.CourseName = selectedCourse;
             var selectedQuiz = q.Quizs.Where(quiz => quiz.Id.Equals(id)).FirstOrDefault();
             ViewBag.QuizTitle = selectedQuiz;
            
@@ -108,36 +108,36 @@ namespace QuizTestingSystem.Controllers
 
             ViewData["mcqs"] = mcqs.ToList();
 
-            var mcq1 = q.RegQuestions.Join(q.MCs,
+            var multiAnswerMcqs = q.RegQuestions.Join(q.MCs,
       quest => quest.Id,
       mas => mas.questionId,
-      (quest2, mas) => new { quest2, mas })
+      (quest, mas) => new { quest, mas })
    .Where
    (h => h.mas.possibleAnswers == 2
    &&
-   h.quest2.quizId.Equals(id))
+   h.quest.quizId.Equals(id))
    .
    Select
    (h => h.mas);
-            ViewData["mas"] = mcq1.ToList();
+            ViewData["mas"] = multiAnswerMcqs.ToList();
 
-            var mcq2 = q.RegQuestions.Join(q.OAs,
-      quest3 => quest3.Id,
+            var oas = q.RegQuestions.Join(q.OAs,
+      quest => quest.Id,
       oa => oa.questionId,
-      (quest3, oa) => new { quest3, oa })
+      (quest, oa) => new { quest, oa })
    .Where
-   (h => h.quest3.quizId.Equals(id)
+   (h => h.quest.quizId.Equals(id)
    )
    .
    Select
    (h => h.oa);
-            ViewData["oa"] = mcq2.ToList();
+            ViewData["oa"] = oas.ToList();
             var tfs = q.RegQuestions.Join(q.TrueFalses,
-                 quest4 => quest4.Id,
+                 quest => quest.Id,
                  tf => tf.questionId,
-                 (quest4, tf) => new { quest4, tf })
+                 (quest, tf) => new { quest, tf })
                  .Where
-                 (h => h.quest4.quizId.Equals(id))
+                 (h => h.quest.quizId.Equals(id))
                  .
                  Select
                  (h => h.tf);
