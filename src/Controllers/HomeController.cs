@@ -60,7 +60,7 @@ namespace QuizTestingSystem.Controllers
                     q.Entry(user).State = System.Data.Entity.EntityState.Modified;
                     q.SaveChanges();
                 }
-                finally { if (message != null) ((IDisposable)message).Dispose(); }
+                finally { if (message != null) message.Dispose(); }
 
                 TempData["EmailSent"] = "<script> $(window).on('load', function(){ $('#myModal11').modal('show'); });</script>";
                 return RedirectToAction("Index", "Home");
@@ -203,7 +203,7 @@ namespace QuizTestingSystem.Controllers
                     return new EmptyResult();
                 }
             }
-            finally { if (message != null) ((IDisposable)message).Dispose(); }
+            finally { if (message != null) message.Dispose(); }
 
             TempData["EmailSent"] = "<script> $(window).on('load', function(){ $('#myModal11').modal('show'); });</script>";
             return RedirectToAction("Index", "Home");

@@ -19,7 +19,6 @@ namespace QuizTestingSystem.Controllers
             {
                 return RedirectToAction("Index", "Home");
             }
-            int userId = (int)Session["login"];
             return RedirectToAction("Index", "Outsider");
         }
             

@@ -99,8 +99,6 @@ namespace QuizTestingSystem.Controllers
             var selectedQuiz = q.Quizs.Where(quiz => quiz.Id.Equals(id)).FirstOrDefault();
             ViewBag.QuizTitle = selectedQuiz;
            
-            var Quiz = new Quiz();
-            Quiz = selectedQuiz;
             var mcqs = q.RegQuestions.Join(q.MCs,
      quest => quest.Id,
      mcq => mcq.questionId,
@@ -145,7 +143,7 @@ namespace QuizTestingSystem.Controllers
 
             if (Session["Rem_Time"] == null)
             {
-                Session["Rem_Time"] = DateTime.Now.AddMinutes((double)Quiz.time1).ToString("dd-MM-yyyy h:mm:ss tt");
+                Session["Rem_Time"] = DateTime.Now.AddMinutes((double)selectedQuiz.time1).ToString("dd-MM-yyyy h:mm:ss tt");
             }
             ViewBag.Rem_Time = Session["Rem_Time"];
             return View();
